@@ -1,0 +1,113 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+using UnityEngine.UI;
+
+public class RouteInfo :MonoBehaviour{
+		/*
+		 * Route,Time,Cash.
+		 */
+		public class RouteData
+		{
+				public string routeName;
+				public int routetime;
+				public int cashPerroute;
+		}
+		public GameObject routeDialog;
+		public Transform routeDataDisplay;
+		public Text uiText;
+
+		List<RouteData> routeListData;
+		int perpassangeCash;
+		int timePerLevel;
+		[HideInInspector]
+		public int cashtoBeGiven;
+		[HideInInspector]
+		public GameObject currentCar;
+		TextAsset asset;
+
+
+		void Awake(){
+		}
+		// Use this for initialization
+		void Start () {
+				routeListData=new List<RouteData>();	
+				// Loads Resources/Route as text, one route per line in Route=,Time=,Cash= form.
+				asset=(TextAsset)Resources.Load("Route",typeof(TextAsset));
+				ReadDataFromFile();
+				PopulateDataInTable();
+
+		}
+		void ReadDataFromFile()
+		{
+				string text =asset.ToString();
+				string[] lines=text.Split('\n');
+				
+				foreach(string s in lines){
+						string[] values=s.Split(',');
+						RouteData data=new RouteData();
+						foreach(string vl in values){
+								string[] str=vl.Split('=');
+								for(int i=0;i<str.Length;i++){
+										if(str[i].CompareTo("Route")==0){
+												// A key as the last part of a pair would read past
+												// the array; values must follow "=".
+												data.routeName=str[i+1].Trim().ToString();
+										}else if(str[i].CompareTo("Time")==0){
+												// Convert.ToInt32 throws on a non-numeric Time or
+												// Cash value.
+												data.routetime=Convert.ToInt32(str[i+1].Trim().ToString());
+										}else if(str[i].CompareTo("Cash")==0){
+												data.cashPerroute=Convert.ToInt32(str[i+1].Trim().ToString());
+												
+										}
+								}
+						}
+						// Every line, including blank ones, adds an entry, so line order must
+						// match level and mission indices.
+						routeListData.Add(data);
+				}
+				
+		}	
+		
+		void PopulateDataInTable()
+		{
+
+				// Entries are indexed by currentLevel, so the file needs at least currentLevel+1
+				// lines.
+				RouteData data=routeListData[GameManager.Instance.currentLevel];
+
+				// A blank line leaves routeName null, which differs from Empty, so the name text
+				// is still created.
+				if(data.routeName!=string.Empty){
+						Text newText=Instantiate(uiText);
+						newText.transform.SetParent(routeDataDisplay.transform,false);
+						newText.text=data.routeName;
+				}	
+				Text newText1=Instantiate(uiText);
+				newText1.transform.SetParent(routeDataDisplay.transform,false);
+				newText1.text=data.routetime.ToString();
+
+				Text newText2=Instantiate(uiText);
+				newText2.transform.SetParent(routeDataDisplay.transform,false);
+				newText2.text=data.cashPerroute.ToString();
+
+
+		}
+		public void SelectCurrentMission(int missionID)
+		{
+				cashtoBeGiven=routeListData[missionID].cashPerroute;
+				timePerLevel=routeListData[missionID].routetime;
+				routeDialog.gameObject.SetActive(false);
+				// Opens the doors before boarding starts.
+				currentCar.GetComponent<PassangersScript>().PerformInitialTasks();
+				currentCar.GetComponent<PassangersScript>().PerformInBusTask();
+				currentCar.GetComponent<PassangersScript>().SetDropStopOnDistanceBase_number =missionID;
+
+		}
+		public void ShowRoutesInfo(){
+				routeDialog.gameObject.SetActive(true);
+				// The timer uses the current level's route time, not the mission chosen later.
+				GetComponent<GameManager>().createTimer(routeListData[GameManager.Instance.currentLevel].routetime);
+		}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class TextureVideo : MonoBehaviour {
+	 float framesPerSecond;
+	 MeshRenderer meshRenderer;
+	void Start () {
+		meshRenderer = GetComponent<MeshRenderer> ();
+	}
+	void Update () {
+		// The offset grows half a unit per second, so a repeating texture scrolls once every two
+		// seconds.
+		framesPerSecond += Time.deltaTime / 2;
+		meshRenderer.material.mainTextureOffset = new Vector2 (framesPerSecond, 0);
+	}
+}
