@@ -30,9 +30,8 @@ public class VehicleSelect : MonoBehaviour {
 		// ID, so there must be a row for every index of vehicles.
 		enginePowers = new int[,] {{80,5000},{85,5000},{90,5000},{95,5000},{100,5500}};
 		ID = PlayerPrefs.GetInt ("TruckID");
-		// The stored truck is marked owned (3) on entry, so the truck last shown is always
-		// selectable.
-		PlayerPrefs.SetInt ("Truck"+ID,3);
+		// The first truck is always owned (3).
+		PlayerPrefs.SetInt ("Truck0",3);
 		currentTruck = Instantiate (vehicles [ID], point.position, point.rotation);
 		currentTruck.GetComponent<RCC_CarControllerV3> ().canControl = false;
 		LeanTween.scale (purchaseItem.GetComponent<RectTransform>(), new Vector3 (0.8f, 0.8f, 0f), 0.8f).setLoopType (LeanTweenType.pingPong);
@@ -79,8 +78,6 @@ public class VehicleSelect : MonoBehaviour {
 		{
 			ID = 0;
 		}
-		// Browsing saves the index at once, so Start opens on this truck next time.
-		PlayerPrefs.SetInt ("TruckID", ID);
 		Destroy (currentTruck.gameObject);
 		currentTruck = Instantiate (vehicles [ID], point.position, point.rotation);
 		currentTruck.GetComponent<RCC_CarControllerV3> ().canControl = false;
@@ -99,7 +96,6 @@ public class VehicleSelect : MonoBehaviour {
 		{
 			ID = vehicles.Length - 1;
 		}
-		PlayerPrefs.SetInt ("TruckID", ID);
 		Destroy (currentTruck.gameObject);
 		currentTruck = Instantiate (vehicles [ID], point.position, point.rotation);
 		currentTruck.GetComponent<RCC_CarControllerV3> ().canControl = false;
