@@ -226,7 +226,6 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3(float x, float y, float z){ this.x=x; this.y=y; this.z=z; }
-		public static Vector3 zero { get { return new Vector3(0,0,0); } }
 		public static Vector3 one { get { return new Vector3(1,1,1); } }
 		public static Vector3 up { get { return new Vector3(0,1,0); } }
 		public static Vector3 right { get { return new Vector3(1,0,0); } }
@@ -246,7 +245,6 @@ namespace UnityEngine {
 			float d=Distance(current,target);
 			return d<=maxDistanceDelta ? target : current+(target-current)*(maxDistanceDelta/d);
 		}
-		public override string ToString(){ return string.Format("({0:0.0}, {1:0.0}, {2:0.0})",x,y,z); }
 	}
 
 	public struct Vector2 {

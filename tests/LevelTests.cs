@@ -29,6 +29,7 @@ public class LevelTests : EngineTest {
 		level.DriveTo(298);
 		Assert.True(level.Until(()=>level.game.isGameOver,30));
 		Assert.True(level.game.levelCompletePanel.activeSelf);
+		Assert.Null(GameObject.Find("Arrow"));
 		Assert.All(level.passengers,p=>Assert.True(p.isseated && p.transform.parent==null && p.transform.position.z>290));
 		Assert.Equal(500,PlayerPrefs.GetInt("Reward"));
 		Assert.True(double.Parse(level.distance.text.Split(' ')[0])>0);

@@ -107,7 +107,7 @@ public class ShowroomTests : EngineTest {
 			back.current=(RectTransform)new GameObject("Showroom",typeof(RectTransform)).transform;
 			back.previous=(RectTransform)new GameObject("Menu",typeof(RectTransform),typeof(MainMenuScene)).transform;
 			button=(RectTransform)new GameObject("Play",typeof(RectTransform)).transform;
-			button.localScale=Vector3.zero;
+			button.localScale=new Vector3(0,0,0);
 			back.previous.GetComponent<MainMenuScene>().buttons=new[]{button};
 		});
 		back.previous.anchoredPosition3D=new Vector3(-1400,0,0);
