@@ -151,7 +151,7 @@ namespace UnityEngine {
 			}
 			LeanTween.Tick();
 			GUI.drawn.Clear();
-			foreach(MonoBehaviour m in Live()) Send(m,"OnGUI");
+			foreach(MonoBehaviour m in Live().Where(Alive)) Send(m,"OnGUI");
 		}
 		public static void Run(float seconds){ for(float t=0;t<seconds;t+=1/30f) Frame(); }
 
