@@ -43,22 +43,22 @@ public class RouteInfo :MonoBehaviour{
 				string text =asset.ToString();
 				string[] lines=text.Split('\n');
 				
-				foreach(string s in lines){
-						string[] values=s.Split(',');
+				foreach(string line in lines){
+						string[] values=line.Split(',');
 						RouteData data=new RouteData();
-						foreach(string vl in values){
-								string[] str=vl.Split('=');
-								for(int i=0;i<str.Length;i++){
-										if(str[i].CompareTo("Route")==0){
+						foreach(string pair in values){
+								string[] keyValue=pair.Split('=');
+								for(int i=0;i<keyValue.Length;i++){
+										if(keyValue[i].CompareTo("Route")==0){
 												// A key as the last part of a pair would read past
 												// the array; values must follow "=".
-												data.routeName=str[i+1].Trim().ToString();
-										}else if(str[i].CompareTo("Time")==0){
+												data.routeName=keyValue[i+1].Trim().ToString();
+										}else if(keyValue[i].CompareTo("Time")==0){
 												// Convert.ToInt32 throws on a non-numeric Time or
 												// Cash value.
-												data.routetime=Convert.ToInt32(str[i+1].Trim().ToString());
-										}else if(str[i].CompareTo("Cash")==0){
-												data.cashPerroute=Convert.ToInt32(str[i+1].Trim().ToString());
+												data.routetime=Convert.ToInt32(keyValue[i+1].Trim().ToString());
+										}else if(keyValue[i].CompareTo("Cash")==0){
+												data.cashPerroute=Convert.ToInt32(keyValue[i+1].Trim().ToString());
 												
 										}
 								}
@@ -80,17 +80,17 @@ public class RouteInfo :MonoBehaviour{
 				// A blank line leaves routeName null, which differs from Empty, so the name text
 				// is still created.
 				if(data.routeName!=string.Empty){
-						Text newText=Instantiate(uiText);
-						newText.transform.SetParent(routeDataDisplay.transform,false);
-						newText.text=data.routeName;
+						Text nameText=Instantiate(uiText);
+						nameText.transform.SetParent(routeDataDisplay.transform,false);
+						nameText.text=data.routeName;
 				}	
-				Text newText1=Instantiate(uiText);
-				newText1.transform.SetParent(routeDataDisplay.transform,false);
-				newText1.text=data.routetime.ToString();
+				Text timeText=Instantiate(uiText);
+				timeText.transform.SetParent(routeDataDisplay.transform,false);
+				timeText.text=data.routetime.ToString();
 
-				Text newText2=Instantiate(uiText);
-				newText2.transform.SetParent(routeDataDisplay.transform,false);
-				newText2.text=data.cashPerroute.ToString();
+				Text cashText=Instantiate(uiText);
+				cashText.transform.SetParent(routeDataDisplay.transform,false);
+				cashText.text=data.cashPerroute.ToString();
 
 
 		}

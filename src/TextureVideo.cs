@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class TextureVideo : MonoBehaviour {
-	 float framesPerSecond;
+	 float offset;
 	 MeshRenderer meshRenderer;
 	void Start () {
 		meshRenderer = GetComponent<MeshRenderer> ();
@@ -9,7 +9,7 @@ public class TextureVideo : MonoBehaviour {
 	void Update () {
 		// The offset grows half a unit per second, so a repeating texture scrolls once every two
 		// seconds.
-		framesPerSecond += Time.deltaTime / 2;
-		meshRenderer.material.mainTextureOffset = new Vector2 (framesPerSecond, 0);
+		offset += Time.deltaTime / 2;
+		meshRenderer.material.mainTextureOffset = new Vector2 (offset, 0);
 	}
 }

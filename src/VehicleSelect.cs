@@ -16,7 +16,7 @@ public class VehicleSelect : MonoBehaviour {
 	public AudioClip button_click;
 	int[,] enginePowers;
 
-	static VehicleSelect levelSelect;
+	static VehicleSelect instance;
 
 
 	[Header ("Inapp Stuff")]
@@ -49,10 +49,10 @@ public class VehicleSelect : MonoBehaviour {
 
 		get{ 
 
-			if (levelSelect == null) {
-				levelSelect = new VehicleSelect ();
+			if (instance == null) {
+				instance = new VehicleSelect ();
 			}
-			return levelSelect;
+			return instance;
 		}
 	}
 

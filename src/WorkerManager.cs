@@ -26,9 +26,9 @@ public class WorkerManager : MonoBehaviour {
 		/// Sends one worker every 2 seconds along the path children; at drop points the path is
 		/// reversed.
 		/// </summary>
-		public IEnumerator WaitforeachWorker(GameObject temp,List<Transform> seats){
+		public IEnumerator WaitforeachWorker(GameObject pathHolder,List<Transform> seats){
 				currentworker=0;
-				workerspaths=temp.transform;
+				workerspaths=pathHolder.transform;
 				paths =new Transform[workerspaths.childCount];
 				if(!dropedPoint){
 						for(int p=0;p<(workerspaths.childCount);p++){
