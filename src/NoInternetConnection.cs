@@ -22,16 +22,15 @@ public class NoInternetConnection :MonoBehaviour{
 		void Update(){
 				// Skipped in the macOS editor, so offline pausing is not seen there.
 				if(Application.platform!= RuntimePlatform.OSXEditor){
-						// CheckInternetConnection returns true when offline, so this branch pauses
-						// and caches the time scale once.
-						if(CheckInternetConnection() && !internetDisconnected){
+						// Going offline pauses and caches the time scale once.
+						if(IsOffline() && !internetDisconnected){
 								internetDisconnected=true;
 								nointernetDialog.gameObject.SetActive(true);
 								cachetimescale=Time.timeScale;
 								Time.timeScale=0;
 						}
 						
-						if(!CheckInternetConnection() && internetDisconnected){
+						if(!IsOffline() && internetDisconnected){
 								if(nointernetDialog.gameObject.activeSelf){
 										nointernetDialog.gameObject.SetActive(false);
 										// Restores the cached time scale rather than 1, keeping
@@ -45,7 +44,7 @@ public class NoInternetConnection :MonoBehaviour{
 		public void Quit_button_click(){
 				Application.Quit();
 		}
-		public bool CheckInternetConnection(){
+		public bool IsOffline(){
 				return Application.internetReachability==NetworkReachability.NotReachable;
 		}
 }
