@@ -8,8 +8,8 @@ public class BackButtonClick : MonoBehaviour
     {
         // LeanTween.move on a RectTransform tweens its anchored position, so 1400 on x pushes the
         // current panel off to the right.
-        LeanTween.move(current.GetComponent<RectTransform>(), new Vector3(1400f, 0, 0), 0.6f).setEase(LeanTweenType.easeSpring);
-        LeanTween.move(previous.GetComponent<RectTransform>(), new Vector3(0f, 0, 0), 0.6f).setEase(LeanTweenType.easeSpring);
+        LeanTween.move(current, new Vector3(1400f, 0, 0), 0.6f).setEase(LeanTweenType.easeSpring);
+        LeanTween.move(previous, new Vector3(0f, 0, 0), 0.6f).setEase(LeanTweenType.easeSpring);
         if (previous.GetComponent<MainMenuScene>() != null)
         {
             // Only a previous panel carrying MainMenuScene gets its buttons restored to full

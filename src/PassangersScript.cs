@@ -31,7 +31,7 @@ public class PassangersScript : MonoBehaviour {
 				parked=false;
 				rccar=GetComponent<RCC_CarControllerV3>();
 				rcCamera=GameObject.Find("RCCMainCamera").GetComponent<RCC_Camera>();
-				gamecontroller=FindObjectOfType(typeof(RouteInfo)) as RouteInfo;
+				gamecontroller=FindObjectOfType<RouteInfo>();
 				rcdash=FindObjectOfType<RCC_UIDashboardDisplay>();
 		}
 		void Start () {
@@ -65,7 +65,7 @@ public class PassangersScript : MonoBehaviour {
 
 														// A dot above 0.9 means the bus faces within about
 														// 25 degrees of the stop's forward direction.
-														if(Vector3.Dot(transform.forward,hit.collider.transform.parent.transform.forward) > 0.9f){
+														if(Vector3.Dot(transform.forward,hit.collider.transform.parent.forward) > 0.9f){
 																if(rccar.speed <5){
 																		if(Targets[i].tag.Contains(hit.collider.transform.parent.tag)){
 																				// Stays parked until ResetAll clears the flag, so a
@@ -165,11 +165,11 @@ public class PassangersScript : MonoBehaviour {
 						currentSeats.Add(seatPosition[i]);
 				}
 
-				int j=0,k=0;
+				int k=0;
 
 				// Loops while the seat at k equals the head of seatPosition; each removal shifts
 				// the next seat to index 0.
-				while(currentSeats[k]==seatPosition[j]){
+				while(currentSeats[k]==seatPosition[0]){
 						seatPosition.Remove(currentSeats[k]);
 						if(seatPosition.Count==0){
 								break;
@@ -185,8 +185,7 @@ public class PassangersScript : MonoBehaviour {
 		void DistanceCovered(){
 				// Frame displacement in metres; dividing by 1000 accumulates kilometres, e.g. 0.5
 				// m per frame over 2000 frames gives 1.0 km.
-				float speed=Vector3.Distance(transform.position,startpos);
-				distanceCovered+=(speed*1)/1000;
+				distanceCovered+=Vector3.Distance(transform.position,startpos)/1000;
 				rcdash.showDistanceText(Math.Round(distanceCovered,1));
 				startpos=transform.position;
 		}

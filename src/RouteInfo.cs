@@ -40,8 +40,7 @@ public class RouteInfo :MonoBehaviour{
 		}
 		void ReadDataFromFile()
 		{
-				string text =asset.ToString();
-				string[] lines=text.Split('\n');
+				string[] lines=asset.ToString().Split('\n');
 				
 				foreach(string line in lines){
 						string[] values=line.Split(',');
@@ -52,13 +51,13 @@ public class RouteInfo :MonoBehaviour{
 										if(keyValue[i].CompareTo("Route")==0){
 												// A key as the last part of a pair would read past
 												// the array; values must follow "=".
-												data.routeName=keyValue[i+1].Trim().ToString();
+												data.routeName=keyValue[i+1].Trim();
 										}else if(keyValue[i].CompareTo("Time")==0){
 												// Convert.ToInt32 throws on a non-numeric Time or
 												// Cash value.
-												data.routetime=Convert.ToInt32(keyValue[i+1].Trim().ToString());
+												data.routetime=Convert.ToInt32(keyValue[i+1].Trim());
 										}else if(keyValue[i].CompareTo("Cash")==0){
-												data.cashPerroute=Convert.ToInt32(keyValue[i+1].Trim().ToString());
+												data.cashPerroute=Convert.ToInt32(keyValue[i+1].Trim());
 												
 										}
 								}

@@ -55,7 +55,7 @@ public class WorkerManager : MonoBehaviour {
 						// workers.
 						workers[currentworker].Set_worker_Position=seats[currentworker];
 
-				workers[currentworker].GetComponent<Workers>().Set_Instance(this);
+				workers[currentworker].Set_Instance(this);
 						currentworker++;
 
 				}
