@@ -46,8 +46,7 @@ public class PassangersScript : MonoBehaviour {
 		}
 
 		void Update(){
-				// Fixed-step sanity: the fall check below is empty, so a fallen bus only keeps
-				// running.
+				// The fall check below is empty, so a fallen bus only keeps running.
 				stationState=0;
 				if (transform.position.y< -6 && !GameManager.Instance.isGameOver) {
 
